@@ -114,6 +114,10 @@ namespace PririRel
 
             for (int i = 0; i < texturepaths.Length; i++)
             {
+                if (textures[i] == null)
+                {
+                    continue;
+                }
                 if (GameObject.Find(hierarchypaths[i]).GetComponent<Renderer>() != null)
                 {
                     GameObject.Find(hierarchypaths[i]).GetComponent<Renderer>().materials[materialnumber[i]-1].mainTexture = textures[i];

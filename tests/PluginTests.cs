@@ -44,10 +44,14 @@ namespace PririRel.Tests
         [Fact]
         public void GameScenePutsEachPictureOnItsObject()
         {
+            for (int i = 0; i < paths.Length; i++)
+            {
+                Slot(i).mainTexture = new Texture2D(9, 9);
+            }
             SceneManager.LoadScene("SampleSceneRelay");
             for (int i = 0; i < paths.Length; i++)
             {
-                Assert.Equal(i == leftOut ? 0 : i + 1, Slot(i).mainTexture?.width ?? 0);
+                Assert.Equal(i == leftOut ? 9 : i + 1, Slot(i).mainTexture.width);
             }
         }
 
